@@ -1,0 +1,6 @@
+[System.Serializable ()]
+public class Achievement {
+
+	public int AchievementID;
+	public bool completed;
+}

@@ -1,0 +1,66 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using GooglePlayGames;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in is one engine for the whole process, as Unity is for a game.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class GameTests : IDisposable
+{
+	readonly PlayGamesPlatform games = PlayGamesPlatform.Instance;
+
+	public GameTests()
+	{
+		Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
+		games.SignOut();
+		games.unlocked.Clear();
+		games.steps.Clear();
+		games.scores.Clear();
+	}
+
+	public void Dispose()
+	{
+		Engine.Clear();
+		Directory.Delete(Application.persistentDataPath, true);
+	}
+
+	static void Save(string achievements, string values = "") => File.WriteAllText(Path.Combine(Application.persistentDataPath, "PlayerData.xml"),
+		$"<PersistentData><AchivementsArr>{achievements}</AchivementsArr>{values}</PersistentData>");
+
+	static string Achievement(int id, bool completed) => $"<Achievement><AchievementID>{id}</AchievementID><completed>{completed.ToString().ToLower()}</completed></Achievement>";
+
+	[Fact]
+	public void InGame_on_a_2_to_1_screen_scales_both_HUD_holders_and_the_camera_and_the_menu_the_camera_only()
+	{
+		Program.Start("InGame_Scene", 2160, 1080);
+		Assert.Equal(1.125, Program.hud.localScale.x, 4);
+		Assert.Equal(1.125, Program.hudTop.localScale.y, 4);
+		Assert.Equal(5 / 1.125, Camera.main.orthographicSize, 4);
+		Program.Start("Menu_Scene", 2160, 1080);
+		Assert.Equal(5 / 1.125, Camera.main.orthographicSize, 4);
+		Screen.Hold(1080, 2160);
+		Assert.Equal(ScreenOrientation.LandscapeLeft, Screen.orientation);
+	}
+
+	[Fact]
+	public void Saved_values_are_there_when_the_scene_is_built_again_from_the_file_and_no_file_is_a_new_player()
+	{
+		Program.Start("Menu_Scene", 1920, 1080);
+		var data = PlayerData_Main.Instance;
+		Assert.Equal((0, 0, false, 0), (data.player_Mustache, data.player_Score_Record, data.player_Google_PreviouslySignedIn, AchievementManager.Instance.AchievementsArr.Length));
+		Engine.Clear();
+		Save(Achievement(100, false));
+		Program.Start("Menu_Scene", 1920, 1080);
+		PlayerData_Main.Instance.Player_Mustache_Add(12);
+		PlayerData_Main.Instance.player_Google_PreviouslySignedIn = true;
+		AchievementManager.Instance.AchievementsArr[0].completed = true;
+		Program.Start("Menu_Scene", 1920, 1080);
+		data = PlayerData_Main.Instance;
+		Assert.Equal((12, true, true), (data.player_Mustache, data.player_Google_PreviouslySignedIn, AchievementManager.Instance.AchievementsArr[0].completed));
+	}
+}
