@@ -30,6 +30,8 @@ public class PlayGamesScript : MonoBehaviour
 
         // Activate the Play Games platform.
         PlayGamesPlatform.Activate();
+
+        AutoSignIn();
     }
     
     public void AutoSignIn() {

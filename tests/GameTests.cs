@@ -63,4 +63,49 @@ public class GameTests : IDisposable
 		data = PlayerData_Main.Instance;
 		Assert.Equal((12, true, true), (data.player_Mustache, data.player_Google_PreviouslySignedIn, AchievementManager.Instance.AchievementsArr[0].completed));
 	}
+
+	[Fact]
+	public void Sign_in_carries_the_completed_achievements_and_the_record_over_and_sign_out_clears_flag_and_icon()
+	{
+		Save(Achievement(100, true) + Achievement(101, false) + Achievement(172, true), "<player_Score_Record>1234</player_Score_Record>");
+		Program.Start("Menu_Scene", 1920, 1080);
+		Program.Command("signin");
+		Assert.Equal(new HashSet<string> { "CgkIjOnKhvsFEAIQAQ", "CgkIjOnKhvsFEAIQSg" }, games.unlocked);
+		Assert.Equal(1234, games.scores["CgkIjOnKhvsFEAIQAw"]);
+		Assert.True(PlayerData_Main.Instance.player_Google_PreviouslySignedIn && Program.googlePlayIcon.activeSelf);
+		Program.Command("signin");
+		Assert.False(games.IsAuthenticated() || PlayerData_Main.Instance.player_Google_PreviouslySignedIn || Program.googlePlayIcon.activeSelf);
+	}
+
+	[Fact]
+	public void Auto_sign_in_happens_at_launch_only_when_the_flag_was_stored()
+	{
+		Program.Start("InGame_Scene", 1920, 1080);
+		Assert.False(games.IsAuthenticated());
+		PlayerData_Main.Instance.player_Google_PreviouslySignedIn = true;
+		Program.Start("InGame_Scene", 1920, 1080);
+		Assert.True(games.IsAuthenticated());
+	}
+
+	[Fact]
+	public void Signed_out_the_achievements_button_starts_sign_in_and_then_achievements_reach_the_platform()
+	{
+		Program.Start("Menu_Scene", 1920, 1080);
+		Program.Command("achievements");
+		Assert.True(games.IsAuthenticated());
+		Program.Command("unlock CgkIjOnKhvsFEAIQBA");
+		Program.Command("increment CgkIjOnKhvsFEAIQBQ 2");
+		Assert.Contains("CgkIjOnKhvsFEAIQBA", games.unlocked);
+		Assert.Equal(2, games.steps["CgkIjOnKhvsFEAIQBQ"]);
+	}
+
+	[Fact]
+	public void Signed_out_the_leaderboard_button_starts_sign_in_and_then_the_score_reaches_the_board()
+	{
+		Program.Start("Menu_Scene", 1920, 1080);
+		Program.Command("leaderboard");
+		Assert.True(games.IsAuthenticated());
+		Program.Command("score 5000");
+		Assert.Equal(5000, games.scores["CgkIjOnKhvsFEAIQAw"]);
+	}
 }
