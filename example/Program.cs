@@ -43,7 +43,7 @@ public static class Program
 		Add<AchievementManager>();
 		Add<PlayGamesScript>();
 		playUi = Add<PlayUiScript>();
-		bugReport = Add<BugReport_Main_Script>();
+		bugReport = Add<BugReport_Main_Script>(b => b.reportServerUrl = "http://127.0.0.1:8081");
 		hud = hudTop = null;
 		googlePlayIcon = null;
 		if (scene == "InGame_Scene") {

@@ -48,6 +48,22 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
+	public void A_report_arrives_whole_when_the_server_runs_and_the_callback_tells_whether_it_was_taken()
+	{
+		var listener = new TcpListener(IPAddress.Loopback, 0);
+		listener.Start();
+		int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+		listener.Stop();
+		var file = Path.Combine(Application.persistentDataPath, "reports.txt");
+		Program.Start("Menu_Scene", 1920, 1080);
+		Program.bugReport.reportServerUrl = "http://127.0.0.1:" + port;
+		Assert.False(Program.Report("Crash | closed"));
+		using (ReportServer.Start(port, file))
+			Assert.True(Program.Report("Crash on level 3 | The game closed when I paused"));
+		Assert.Contains("Crash on level 3: The game closed when I paused", File.ReadAllText(file));
+	}
+
+	[Fact]
 	public void Saved_values_are_there_when_the_scene_is_built_again_from_the_file_and_no_file_is_a_new_player()
 	{
 		Program.Start("Menu_Scene", 1920, 1080);
