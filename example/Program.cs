@@ -105,7 +105,7 @@ public static class Program
 	static float F(string s) => float.Parse(s, CultureInfo.InvariantCulture);
 
 	// The reward effect, built as its prefab is: the script, its two particle systems and its move
-	// animation. It is in the scene for a frame before it is shot.
+	// animation, whose end event calls EndOfMustacheAnim. It is in the scene for a frame before it is shot.
 	static void Shoot(Action<Mustache_Script> shoot, float x, float y)
 	{
 		var obj = new GameObject();
@@ -114,6 +114,8 @@ public static class Program
 		effect.mustacheParticleHolder = obj.AddComponent<ParticleSystem>();
 		effect.mustacheParticleExplodeHolder = obj.AddComponent<ParticleSystem>();
 		effect.mustacheAnimHolder = obj.AddComponent<Animation>();
+		effect.mustacheAnimHolder.length = 0.5f;
+		effect.mustacheAnimHolder.endEvent = "EndOfMustacheAnim";
 		Engine.Run(0.02f);
 		if (colour != null) effect.Mustache_Colorize(colour.Value);
 		colour = null;

@@ -64,6 +64,22 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
+	public void The_reward_aims_at_the_counter_and_is_credited_once_to_the_in_game_data_else_to_the_main_data()
+	{
+		Program.Start("InGame_Scene", 1920, 1080);
+		Program.Command("mustache 7 5.8 -3.5");
+		Assert.Equal(63.43, Program.effect.transform.eulerAngles.z, 2);
+		Assert.Equal((7, 0), (PlayerData_InGame.Instance.playerMustache, PlayerData_Main.Instance.player_Mustache));
+		Assert.True(Program.effect == null);
+		Program.Start("Menu_Scene", 1920, 1080);
+		Program.Command("award 3");
+		Engine.Run(2);
+		Assert.Equal(13, Program.effect.transform.eulerAngles.z);
+		Assert.Equal(3, PlayerData_Main.Instance.player_Mustache);
+		Assert.True(Program.effect == null);
+	}
+
+	[Fact]
 	public void Saved_values_are_there_when_the_scene_is_built_again_from_the_file_and_no_file_is_a_new_player()
 	{
 		Program.Start("Menu_Scene", 1920, 1080);

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine, which can't be had here. It runs the scripts as the engine does (Awake,
-// Start, OnDestroy, coroutines, Invoke) over frames of game time that the host
+// Start, OnDestroy, coroutines, Invoke, animation end events) over frames of game time that the host
 // lets pass, and acts as the device's screen. It holds only the members that the game and the start call.
 using System;
 using System.Collections;
@@ -250,9 +250,15 @@ namespace UnityEngine
 		public void Play() => isPlaying = true;
 	}
 
+	/// <summary>
+	/// Carries what the clip asset holds in Unity: its length and the method that its end event calls
+	/// on the object's scripts.
+	/// </summary>
 	public class Animation : Component
 	{
-		public void Play() { }
+		public float length;
+		public string endEvent;
+		public void Play() => Engine.Later(this, length, () => gameObject.SendMessage(endEvent));
 	}
 
 	public static class Debug
