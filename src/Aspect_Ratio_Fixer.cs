@@ -47,6 +47,7 @@ public class Aspect_Ratio_Fixer : MonoBehaviour {
 
 
 		Screen.orientation = ScreenOrientation.LandscapeLeft;
+		StartCoroutine (Orientation_Checker ());
 	}
 
 	/// <summary>

@@ -48,6 +48,26 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
+	public void Held_in_portrait_the_scene_is_reloaded_locked_landscape_and_held_in_landscape_the_check_comes_again_6_s_later()
+	{
+		Program.Start("InGame_Scene", 1080, 2160);
+		Assert.Equal(0.28125, Program.hud.localScale.x, 4);
+		var first = Camera.main;
+		Engine.Run(4.1f);
+		Assert.NotSame(first, Camera.main);
+		Assert.Equal(1.125, Program.hud.localScale.x, 4);
+		Assert.Equal((2160, 1080, ScreenOrientation.LandscapeLeft), (Screen.width, Screen.height, Screen.orientation));
+		Screen.Hold(2160, 1080);
+		var reloaded = Camera.main;
+		Engine.Run(5);
+		Screen.Hold(1080, 2160);
+		Engine.Run(5.8f);
+		Assert.Same(reloaded, Camera.main);
+		Engine.Run(0.2f);
+		Assert.NotSame(reloaded, Camera.main);
+	}
+
+	[Fact]
 	public void A_report_arrives_whole_when_the_server_runs_and_the_callback_tells_whether_it_was_taken()
 	{
 		var listener = new TcpListener(IPAddress.Loopback, 0);
