@@ -279,7 +279,7 @@ namespace UnityEngine
 	{
 		static readonly HttpClient client = new HttpClient();
 		public volatile bool isDone;
-		public string error, text;
+		public string error;
 
 		public WWW(string url) => Get(url);
 
@@ -287,7 +287,6 @@ namespace UnityEngine
 		{
 			try {
 				var response = await client.GetAsync(url);
-				text = await response.Content.ReadAsStringAsync();
 				if (!response.IsSuccessStatusCode) error = (int)response.StatusCode + " " + response.ReasonPhrase;
 			}
 			catch (Exception e) {
