@@ -26,7 +26,7 @@ public class Aspect_Ratio_Fixer : MonoBehaviour {
 		// screen gives 1.125.
 		baseAspect = 0.5625f;
 
-		mainCam = Camera.main.GetComponent<Camera> ();
+		mainCam = Camera.main;
 
 		ratioScale.x = mainCam.aspect * baseAspect;
 		ratioScale.y = ratioScale.x;

@@ -157,7 +157,6 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
-		public T GetComponent<T>() => gameObject.GetComponent<T>();
 	}
 
 	public class MonoBehaviour : Component
